@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class HookLogic : MonoBehaviour 
+{
+	private GameObject scriptManager;
+
+	void Start () 
+	{
+		scriptManager = GameObject.Find ("ScriptManager");
+	}
+
+	void Update () 
+	{
+		
+	}
+
+	public void OnTriggerEnter(Collider other)
+	{
+		if (other.gameObject.name == "hook (1)") 
+		{
+			Debug.Log ("trigger");
+			GameObject hookTriggerObj = other.gameObject.transform.parent.transform.gameObject;
+			Destroy (hookTriggerObj.GetComponent<Rigidbody> ());
+			hookTriggerObj.transform.parent = this.gameObject.transform;
+			hookTriggerObj.transform.localPosition = new Vector3 (0f, -13.14f, 0f);
+			hookTriggerObj.transform.localEulerAngles = new Vector3 (0, 0, 0);
+			scriptManager.GetComponent<MainGameUIManager> ().releaseButton.SetActive (true);
+		}
+	}
+
+}
