@@ -206,8 +206,10 @@ public static class Program
 		}
 		menu.lockImage = new GameObject[15];
 		menu.levelNumber = new GameObject[15];
+		menu.levelTime = new float[15];
 		for (int k = 0; k < 15; k++)
 		{
+			menu.levelTime [k] = 115 + 5 * k;
 			menu.lockImage [k] = Make ("Lock" + (k + 1), menu.LevelSelect, false);
 			menu.levelNumber [k] = Make ("Level" + (k + 1), menu.LevelSelect, false);
 		}

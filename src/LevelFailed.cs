@@ -27,6 +27,7 @@ public class LevelFailed : MonoBehaviour
 	public void moreAppsClicked()
 	{
 		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().playSound ();
+		GameObject.Find ("AdsInAppManager").GetComponent<AdsInappManager> ().showMoreApps ();
 	}
 
 	public void replayClicked()

@@ -10,10 +10,17 @@ public class MainMenuUIManager : MonoBehaviour
 	public GameObject controlSelect;
 	public GameObject[] lockImage;
 	public GameObject[] levelNumber;
+	public float[] levelTime;
 
 	void Start () 
 	{
 		mainMenu.gameObject.SetActive (true);
+		// Each level's time limit in seconds. Index k is level k+1, read by the game scene's countdown.
+		for (int k = 0; k < levelTime.Length; k++) 
+		{
+			PlayerPrefs.SetFloat ("level" + (k+1) + "Time", levelTime[k]);
+		}
+		PlayerPrefs.Save ();
 	}
 
 	void Update () 

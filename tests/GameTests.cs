@@ -40,7 +40,6 @@ public class GameTests
 		{
 			Play ("nextPressed");
 		}
-		PlayerPrefs.SetFloat ("level3Time", 125);
 		return Play ("NextButtonPressed", "LevelSelected 3", "controlSelected " + controls);
 	}
 
@@ -166,7 +165,7 @@ public class GameTests
 	public void CheckpointsCompleteInTurnAndTheFinalDropWins ()
 	{
 		ToGame ();
-		Play ("enter Pickup Cube");
+		Play ("enter Pickup Cube", "exit Pickup Helicopter1");
 		Assert.False (Active ("Drop"));
 		Play ("exit Pickup Cube", "wait 0.25");
 		Assert.False (Active ("Pickup"));
@@ -215,11 +214,13 @@ public class GameTests
 	[Fact]
 	public void TimeUpLosesAndTheFailedScreenShowsTheTimeSpent ()
 	{
-		ToGame ();
-		Assert.DoesNotContain ("loads scene 4", Play ("wait 127.5"));
+		Assert.Contains ("TimeRemaining \"02:04\"", ToGame ());
+		Assert.EndsWith ("TimeRemaining \"02:03\" Throttle Joystick\n", Play ("wait 1"));
+		Assert.DoesNotContain ("loads scene 4", Play ("wait 126.5"));
 		string lost = Play ("wait 0.5");
 		Assert.Contains ("MusicManager plays Song1", lost);
 		Assert.EndsWith ("scene 4 (level failed) | TimeSpent \"128\"\n", lost);
+		Assert.Contains ("Chartboost shows more apps", Play ("moreAppsClicked"));
 		Assert.Matches ("loads scene 1\nloads scene 2\n", Play ("replayClicked"));
 		Play ("wait 128");
 		Assert.EndsWith ("scene 0 (main menu) | MainMenu\n", Play ("mainMenuClicked"));
