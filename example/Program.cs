@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-	public const float step = 0.125f;
+	const float step = 0.125f;
 	static string[] titles = { "main menu", "loading", "game", "level complete", "level failed", "store" };
 
 	public static void Main ()
@@ -55,9 +55,10 @@ public static class Program
 		case "enter":
 		case "exit":
 			Collider other = GameObject.Find (last).GetComponent<Collider> ();
-			foreach (Component c in GameObject.Find (word [1]).components.ToArray ())
+			// Physics sends no trigger event for an object without a collider.
+			if (other)
 			{
-				if (other)
+				foreach (Component c in GameObject.Find (word [1]).components.ToArray ())
 				{
 					Engine.Send (c, word [0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other);
 				}

@@ -153,11 +153,6 @@ namespace UnityEngine
 			get { return parentTransform ? parentTransform.position + localPosition : localPosition; }
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
 		public Transform GetChild (int index)
 		{
 			return children [index];
@@ -483,21 +478,20 @@ namespace UnityEngine
 			for (int i = 0; i < doomed.Count; i++)
 			{
 				GameObject g = doomed [i] as GameObject;
-				List<Component> gone = g == null ? new List<Component> { (Component)doomed [i] } : g.components;
 				if (g == null)
 				{
-					gone [0].gameObject.components.Remove (gone [0]);
+					Component c = (Component)doomed [i];
+					c.gameObject.components.Remove (c);
+					Send (c, "OnDestroy");
+					continue;
 				}
-				else
+				objects.Remove (g);
+				g.transform.parent = null;
+				foreach (Transform child in g.transform)
 				{
-					objects.Remove (g);
-					g.transform.parent = null;
-					foreach (Transform child in g.transform)
-					{
-						Object.Destroy (child.gameObject);
-					}
+					Object.Destroy (child.gameObject);
 				}
-				foreach (Component c in gone)
+				foreach (Component c in g.components)
 				{
 					c.destroyed = true;
 					Send (c, "OnDestroy");
