@@ -207,7 +207,7 @@ public static class Program
 		}
 		menu.lockImage = new GameObject[15];
 		menu.levelNumber = new GameObject[15];
-		menu.levelTime = new float[15];
+		menu.levelTime = new int[15];
 		for (int k = 0; k < 15; k++)
 		{
 			menu.levelTime [k] = 115 + 5 * k;

@@ -15,7 +15,7 @@ public class AdsInappManager : MonoBehaviour
 	{
 		if (instance != null) 
 		{
-			Destroy (this);
+			Destroy (gameObject);
 		} 
 		else 
 		{

@@ -26,7 +26,7 @@ public class MainGameUIManager : MonoBehaviour
 		string seconds = Mathf.Abs(Mathf.Floor(PlayerPrefs.GetInt("level"+PlayerPrefs.GetInt("levelSelected")+"Time") % 60)).ToString ("00");
 		string timeToDisplay = minutes + ":" + seconds;
 		timeRemaining.text = timeToDisplay;
-		timer = PlayerPrefs.GetFloat ("level"+PlayerPrefs.GetInt("levelSelected")+"Time");
+		timer = PlayerPrefs.GetInt ("level"+PlayerPrefs.GetInt("levelSelected")+"Time");
 		helicopterSelected = PlayerPrefs.GetInt("selectedHelicopter");
 	}
 

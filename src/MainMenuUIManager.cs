@@ -10,7 +10,7 @@ public class MainMenuUIManager : MonoBehaviour
 	public GameObject controlSelect;
 	public GameObject[] lockImage;
 	public GameObject[] levelNumber;
-	public float[] levelTime;
+	public int[] levelTime;
 
 	void Start () 
 	{
@@ -18,7 +18,7 @@ public class MainMenuUIManager : MonoBehaviour
 		// Each level's time limit in seconds. Index k is level k+1, read by the game scene's countdown.
 		for (int k = 0; k < levelTime.Length; k++) 
 		{
-			PlayerPrefs.SetFloat ("level" + (k+1) + "Time", levelTime[k]);
+			PlayerPrefs.SetInt ("level" + (k+1) + "Time", levelTime[k]);
 		}
 		PlayerPrefs.Save ();
 	}

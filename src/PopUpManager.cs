@@ -19,7 +19,7 @@ public class PopUpManager : MonoBehaviour
 	{
 		if (instance != null) 
 		{
-			Destroy (this);
+			Destroy (gameObject);
 		} 
 		else 
 		{

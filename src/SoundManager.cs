@@ -12,7 +12,7 @@ public class SoundManager : MonoBehaviour
 	{
 		if (instance != null) 
 		{
-			Destroy (this);
+			Destroy (gameObject);
 		} 
 		else 
 		{

@@ -58,6 +58,10 @@ public class GameTests
 		Assert.Equal (1, Engine.objects.Count (o => o.GetComponent<SoundManager> ()));
 		Assert.Equal (1, Engine.objects.Count (o => o.GetComponent<PopUpManager> ()));
 		Assert.Equal (1, Engine.objects.Count (o => o.GetComponent<AdsInappManager> ()));
+		foreach (string manager in new[] { "SoundManager", "PopupManager", "AdsInAppManager" })
+		{
+			Assert.Equal (1, Engine.objects.Count (o => o.name == manager));
+		}
 		Assert.DoesNotContain ("Song1", Play ("changeMusic"));
 	}
 
