@@ -13,7 +13,7 @@ public class MainGameUIManager : MonoBehaviour
 	public GameObject[] mainCamera;
 	public GameObject[] topCamera;
 	public GameObject[] hookCamera;                                                                 
-	int i = 1;
+	int activeCamera = 1;
 	
 	/// <summary>
 	/// Pauses the menu music for the run and shows the level's time limit in seconds.
@@ -97,27 +97,27 @@ public class MainGameUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Cycles main, then top, then hook camera, then back to main. i = 1 means the main camera is
-	/// active. Each helicopter index has its own three cameras.
+	/// Cycles main, then top, then hook camera, then back to main. activeCamera = 1 means the main
+	/// camera is active. Each helicopter index has its own three cameras.
 	/// </summary>
 	public void CameraClicked()
 	{
-		if (i == 1) 
+		if (activeCamera == 1) 
 		{
-			i = 2;
+			activeCamera = 2;
 			mainCamera [helicopterSelected].gameObject.SetActive (false);
 			topCamera [helicopterSelected].gameObject.SetActive (true);
 
 		} 
-		else if (i == 2)
+		else if (activeCamera == 2)
 		{
-			i = 3;
+			activeCamera = 3;
 			topCamera [helicopterSelected].gameObject.SetActive (false);
 			hookCamera [helicopterSelected].gameObject.SetActive (true);
 		} 
-		else if (i == 3)
+		else if (activeCamera == 3)
 		{
-			i = 1;
+			activeCamera = 1;
 			hookCamera [helicopterSelected].gameObject.SetActive (false);
 			mainCamera [helicopterSelected].gameObject.SetActive (true);
 		}
