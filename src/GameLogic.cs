@@ -41,7 +41,7 @@ public class GameLogic : MonoBehaviour
 			{
 				// The spawn point's world position is written as a local position. The two agree
 				// only when the helicopter's parent sits at the origin with no rotation or scale.
-				helicopter[selectedHelicopter].transform.localPosition = new Vector3 (child.position.x, child.position.y, child.position.z);
+				helicopter[selectedHelicopter].transform.localPosition = child.position;
 				helicopter [selectedHelicopter].transform.localEulerAngles = new Vector3 (0, helicopterYAngle[level-1], 0);
 			}
 		}
@@ -65,7 +65,7 @@ public class GameLogic : MonoBehaviour
 			{
 				// Finished checkpoints are destroyed, so child 0 is always the current one. It is
 				// reassigned every frame to follow that.
-				arrow.GetComponent<LookAtTargetController> ().Target = child.GetChild (0).transform;
+				arrow.GetComponent<LookAtTargetController> ().Target = child.GetChild (0);
 			}
 		}
 	}

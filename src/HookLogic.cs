@@ -19,9 +19,9 @@ public class HookLogic : MonoBehaviour
 		if (other.gameObject.name == "hook (1)") 
 		{
 			Debug.Log ("trigger");
-			GameObject hookTriggerObj = other.gameObject.transform.parent.transform.gameObject;
+			GameObject hookTriggerObj = other.transform.parent.gameObject;
 			Destroy (hookTriggerObj.GetComponent<Rigidbody> ());
-			hookTriggerObj.transform.parent = this.gameObject.transform;
+			hookTriggerObj.transform.parent = transform;
 			hookTriggerObj.transform.localPosition = new Vector3 (0f, -13.14f, 0f);
 			hookTriggerObj.transform.localEulerAngles = new Vector3 (0, 0, 0);
 			scriptManager.GetComponent<MainGameUIManager> ().releaseButton.SetActive (true);
